@@ -82,9 +82,6 @@ public class HUDMenuEventListner : MonoBehaviour {
 
     public void OnEnable()
     {
-        // Episode and level are 1-based, so both are shifted down by one to index the table; a
-        // level beyond the table's bounds throws here.
-        time = Constants.timePerLevel[UserPrefs.currentEpisode - 1, UserPrefs.currentLevel - 1];
         changecontrols();
     }
 

@@ -133,6 +133,11 @@ public class OutOfTimeEventListner : MonoBehaviour
 	
 	public void FreeCoins()
 	{
+		if(UserPrefs.isAudioDisabled)
+		{
+			UserPrefs.isSound = true;
+			UserPrefs.isAudioDisabled = false;
+		}
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.AddTime);
 		UnityAdsHelper.isRewardedAd = true;
 		UnityAdsHelper.ShowAd("rewardedVideo");
@@ -140,6 +145,11 @@ public class OutOfTimeEventListner : MonoBehaviour
 
 	public void btnSkipClicked()
 	{
+		if(UserPrefs.isAudioDisabled)
+		{
+			UserPrefs.isSound = true;
+			UserPrefs.isAudioDisabled = false;
+		}
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LEVELSKIP);
 	}
 

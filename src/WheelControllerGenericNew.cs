@@ -167,7 +167,7 @@ public class WheelControllerGenericNew : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The first finish call wins, and later ones are ignored until Revive clears isLevelFinished.
+	/// The first finish call wins, and later ones are ignored until Revive or AddTime clears isLevelFinished.
 	/// </summary>
 	public void levelOutofTime(float time){
 		if(!isLevelFinished){
@@ -176,6 +176,10 @@ public class WheelControllerGenericNew : MonoBehaviour
 		}
 	}
 	public void levelFailed(float time){
+		if(!isLevelFinished){
+			isLevelFinished = true;
+			Invoke ("levelFail",time);
+		}
 	}
 
 	public void levelCompleted(float time,int health){
@@ -204,6 +208,7 @@ public class WheelControllerGenericNew : MonoBehaviour
 
 	public void AddTime()
 	{
+		isLevelFinished = false;
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAMEPLAY);
 		SingeltonBase<SubMenusManager>.Instance.EnableHud();
 		SingletonGamePlay<GameplayScript>.Instance.HUD.time = 30.0f;

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoadingScreen : MonoBehaviour
+{
+	void Start ()
+	{
+		StartCoroutine (SingeltonBase<MenuManager>.Instance.LoadScene (1f));
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SingeltonBase<T> : MonoBehaviour where T : MonoBehaviour
+{
+	static T instance;
+
+	public static T Instance {
+		get {
+			if (instance == null) {
+				instance = FindObjectOfType<T> ();
+				if (instance == null)
+					instance = new GameObject (typeof(T).Name).AddComponent<T> ();
+			}
+			return instance;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SingletonGamePlay<T> : MonoBehaviour where T : MonoBehaviour
+{
+	static T instance;
+
+	public static T Instance {
+		get {
+			if (instance == null)
+				instance = FindObjectOfType<T> ();
+			return instance;
+		}
+	}
+}
