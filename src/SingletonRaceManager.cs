@@ -1,14 +1,5 @@
 using UnityEngine;
 
-public class SingletonRaceManager<T> : MonoBehaviour where T : MonoBehaviour
+public class SingletonRaceManager<T> : SingletonGamePlay<T> where T : MonoBehaviour
 {
-	static T instance;
-
-	public static T Instance {
-		get {
-			if (instance == null)
-				instance = FindObjectOfType<T> ();
-			return instance;
-		}
-	}
 }
