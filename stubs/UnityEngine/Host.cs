@@ -87,11 +87,11 @@ namespace UnityEngine {
 				List<MethodInfo> list = new List<MethodInfo>();
 				for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 					list.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(i => i.Name == name && i.GetParameters().Length <= 1));
-				methods[(type, name)] = found = list.OrderBy(i => (value == null) == (i.GetParameters().Length == 0) ? 0 : 1).ToArray();
+				methods[(type, name)] = found = list.ToArray();
 			}
 			if (found.Length == 0)
 				return false;
-			MethodInfo method = found[0];
+			MethodInfo method = found.FirstOrDefault(i => (value == null) == (i.GetParameters().Length == 0)) ?? found[0];
 			try {
 				method.Invoke(m, method.GetParameters().Length == 0 ? null : new[] { value });
 			} catch (TargetInvocationException e) {
