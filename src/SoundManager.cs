@@ -26,6 +26,11 @@ public class SoundManager : SingeltonBase<SoundManager>
 		}
 	}
 
+	void Update ()
+	{
+		GetComponent<AudioSource> ().volume = UserPrefs.isSound ? 1 : 0;
+	}
+
 	AudioClip Clip (string clipName)
 	{
 		AudioClip clip = new AudioClip ();
