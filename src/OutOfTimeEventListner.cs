@@ -75,32 +75,32 @@ public class OutOfTimeEventListner : MonoBehaviour
 	/// </summary>
 	public void btnFuel25Clicked()
 	{
-		purchaseFuel(150,20);
 		if(UserPrefs.isAudioDisabled)
 		{
 			UserPrefs.isSound = true;
 			UserPrefs.isAudioDisabled = false;
 		}
+		purchaseFuel(150,20);
 	}
 
 	public void btnFuel50Clicked()
 	{
-		purchaseFuel(300,50);
 		if(UserPrefs.isAudioDisabled)
 		{
 			UserPrefs.isSound = true;
 			UserPrefs.isAudioDisabled = false;
 		}
+		purchaseFuel(300,50);
 	}
 
 	public void btnFuel75Clicked()
 	{
-		purchaseFuel(500,90);
 		if(UserPrefs.isAudioDisabled)
 		{
 			UserPrefs.isSound = true;
 			UserPrefs.isAudioDisabled = false;
 		}
+		purchaseFuel(500,90);
 
 	}
 	public void btnHomeClicked()
