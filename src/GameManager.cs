@@ -120,7 +120,7 @@ public class GameManager : SingeltonBase<GameManager>
 	public void PurchasePackage (string id)
 	{
 		Prime31.IAP.purchaseConsumableProduct (id, (paid, error) => {
-			Debug.Log ("purchase " + id + (paid ? ": paid" : ": not paid " + error));
+			Debug.Log ("purchase " + id + ": " + (paid ? "paid" : error));
 			if (paid) {
 				AddCoins (int.Parse (Regex.Match (id, @"(\d+)coins").Groups [1].Value));
 				UserPrefs.Save ();
