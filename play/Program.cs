@@ -162,12 +162,16 @@ public static class Game {
 		float alpha = widget ? widget.alpha : panel ? panel.alpha : group ? group.alpha : 1;
 		if (alpha < 1)
 			s.Append(" alpha " + alpha.ToString("0.##", CultureInfo.InvariantCulture));
-		if (go.CompareTag("Player")) {
+		if (go.GetComponent<Rigidbody>() || go.GetComponent<Camera>()) {
 			Vector3 p = go.transform.position;
 			s.Append(string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z));
 		}
 		if (arrow)
 			s.Append(" target " + (arrow.target ? arrow.target.name : "none"));
+		if (go.GetComponent<Camera>() && go.GetComponent<Camera>().fieldOfView != 60)
+			s.Append(" fov " + go.GetComponent<Camera>().fieldOfView.ToString("0.#", CultureInfo.InvariantCulture));
+		if (go.GetComponent<Renderer>() && !go.GetComponent<Renderer>().enabled)
+			s.Append(" hidden");
 		foreach (AudioSource a in go.GetComponents<AudioSource>().Where(a => a.isPlaying && !a.mute && a.volume > 0))
 			s.Append(" playing " + (a.clip ? a.clip.name : ""));
 		output.AppendLine(s.ToString());

@@ -277,11 +277,12 @@ public static class Scenes {
 		GameObject go = Obj("HUD", ui, true, "Hud");
 		Add<UIPanel>(go);
 		HUDMenuEventListner hud = Add<HUDMenuEventListner>(go);
+		// Level one's tutorial opens with up free (its hint shows first); the rest unlock as it goes.
 		hud.ButtonStatusPerLevel = new ButtonStatus[12];
 		for (int i = 0; i < 12; i++) {
 			ButtonStatus b = hud.ButtonStatusPerLevel[i] = new ButtonStatus();
 			foreach (ButtonstoLock l in new[] { b.Up, b.Down, b.Left, b.Right, b.Brake })
-				l.Status = i == 0 ? EnumsH.Lock.Lock : EnumsH.Lock.Not_Lock;
+				l.Status = i == 0 && l != b.Up ? EnumsH.Lock.Lock : EnumsH.Lock.Not_Lock;
 		}
 		hud.car = droneGo;
 		hud.Manager = Add<NewCarManager>(Obj("CarManager", go));

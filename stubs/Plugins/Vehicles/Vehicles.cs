@@ -1,9 +1,13 @@
-// Stand-in for the vehicle asset's VehicleCamera (type only), VehicleControl (speed) and the HUD's SteeringWheel.
+// Stand-in for the vehicle asset's VehicleCamera (type only), VehicleControl (speed in km/h from its Rigidbody) and the HUD's SteeringWheel.
 using UnityEngine;
 
 public class VehicleCamera : MonoBehaviour { }
 
-public class VehicleControl : MonoBehaviour { public float speed; }
+public class VehicleControl : MonoBehaviour {
+	public float speed;
+
+	void FixedUpdate() { speed = GetComponent<Rigidbody>().velocity.magnitude * 3.6f; }
+}
 
 // NGUI sends OnPress/OnDrag; the angle follows the drag and returns to 0 once released.
 public class SteeringWheel : MonoBehaviour {
