@@ -341,7 +341,7 @@ public class HUDMenuEventListner : MonoBehaviour {
         if (time >= 0.0f)
         {
             // Minutes and seconds, for example time = 125.4 gives "2 : 05".
-            timerLabel.text = string.Format("{0:0} : {1:00}", Mathf.Floor(time / 60), time % 60);
+            timerLabel.text = string.Format("{0:0} : {1:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60));
         }
         else
         {

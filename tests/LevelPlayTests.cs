@@ -175,10 +175,13 @@ public class LevelPlayTests {
 	public void TimerCountsDownAndOpensOutOfTimeAfterZero() {
 		Flying(5);
 		Assert.Matches(@"^1 : [34]\d$", Hud.timerLabel.text);
+		Hud.time = 59.9f;
+		Host.Frame();
+		Assert.Equal("0 : 59", Hud.timerLabel.text);
 		Hud.time = 1.2f;
-		Play.Run("wait 0.5");
+		Play.Run("wait 0.1");
 		Assert.Equal("0 : 01", Hud.timerLabel.text);
-		Play.Run("wait 2");
+		Play.Run("wait 2.4");
 		Assert.Equal("GAMEPLAY", State);
 		string log = Play.Run("wait 0.3\nshow");
 		Assert.Equal("LEVELOUTOFTIME", State);
