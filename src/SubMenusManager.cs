@@ -226,13 +226,14 @@ public class SubMenusManager : SingeltonBase<SubMenusManager>
 	}	
 
 	/// <summary>
-	/// Panel alpha is restored only during gameplay, but the listener is refreshed in any state;
-	/// hudPanel must already be set.
+	/// The panels' alpha is restored only during gameplay, but the listener is refreshed in any state;
+	/// hudPanel and canvasPanel must already be set.
 	/// </summary>
 	public void EnableHud ()
 	{
 		if (GameManager.Instance.GetCurrentGameState () == GameManager.GameState.GAMEPLAY) {
 			hudPanel.alpha = 1;
+			canvasPanel.alpha = 1;
 		}
 		if (hudScript != null) {
 			hudScript.OnEnable ();

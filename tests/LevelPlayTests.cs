@@ -101,6 +101,7 @@ public class LevelPlayTests {
 		Assert.Null(F("DownHint"));
 		Assert.NotNull(F("ImageUp"));
 		Assert.NotNull(F("TextUp"));
+		Assert.Equal(1, F("Canvas").GetComponent<CanvasGroup>().alpha);
 		Play.Run("send ZoneForward OnTriggerEnter Drone");
 		Assert.Null(F("ImageUp"));
 		Assert.NotNull(F("ImageDown"));
