@@ -201,6 +201,7 @@ public class MenuAndPopupTests {
 		Transform drone = GameObject.Find("Drone").transform;
 		Vector3 at = drone.position;
 		string timer = GameObject.Find("Timer").GetComponent<UILabel>().text;
+		float left = GameplayScript.Instance.HUD.time;
 		string screen = Play.Run("send HUD onClickPauseButton\nwait 1\nshow");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("state PAUSED", screen);
@@ -223,6 +224,7 @@ public class MenuAndPopupTests {
 		Assert.True(GameplayScript.Instance.VC.enabled);
 		Assert.NotEqual(at, drone.position);
 		Assert.DoesNotContain("Timer \"" + timer + "\"", screen);
+		Assert.InRange(GameplayScript.Instance.HUD.time, left - 1.1f, left - 0.9f);
 
 		Assert.Contains("\nLoading", Play.Run("send HUD onClickPauseButton\nwait 0.1\nsend PauseMenu onClickRestart\nwait 0.5\nshow"));
 		Assert.Contains("LevelStart:Episode1:Level5", Play.Run("wait 0.6"));
