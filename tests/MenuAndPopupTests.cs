@@ -181,6 +181,13 @@ public class MenuAndPopupTests {
 		screen = Play.Run("wait 21\nsend LevelOutOfTime btnFuel50Clicked\nwait 0.1\nshow");
 		Assert.Contains("purchase com.brilaro.snowmobile.crashderby.1000coins: not paid", screen);
 		Assert.Contains("state LEVELOUTOFTIME coins 150", screen);
+		Prime31.IAP.paidForTests = true;
+		try {
+			Assert.Contains("coins 1150", Play.Run("send LevelOutOfTime btnFuel50Clicked\nshow"));
+		} finally {
+			Prime31.IAP.paidForTests = false;
+		}
+		UserPrefs.totalCoins = 150;
 		screen = Play.Run("send LevelOutOfTime FreeCoins\nwait 1\nshow");
 		Assert.Contains("ad: shown rewardedVideo", screen);
 		Assert.Contains("Timer \"0 : 29\"", screen);
