@@ -12,23 +12,16 @@ namespace UnityEngine {
 	// Moves by its velocity each fixed step; there is no gravity, and the host delivers contacts.
 	public class Rigidbody : Component {
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1, drag;
 		public bool isKinematic;
 		public RigidbodyConstraints constraints;
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-		public void MovePosition(Vector3 p) { position = p; }
-		public void MoveRotation(Quaternion r) { rotation = r; }
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
-		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass * Time.fixedDeltaTime; }
 
 		bool Frozen(RigidbodyConstraints c) => (constraints & c) != 0;
 		internal void Step(float dt) {
 			if (isKinematic || !gameObject.activeInHierarchy)
 				return;
 			velocity = new Vector3(Frozen(RigidbodyConstraints.FreezePositionX) ? 0 : velocity.x, Frozen(RigidbodyConstraints.FreezePositionY) ? 0 : velocity.y, Frozen(RigidbodyConstraints.FreezePositionZ) ? 0 : velocity.z);
-			velocity *= Math.Max(0, 1 - drag * dt);
 			position += velocity * dt;
 			if (Frozen(RigidbodyConstraints.FreezeRotation))
 				angularVelocity = Vector3.zero;
@@ -40,11 +33,8 @@ namespace UnityEngine {
 	public class Collider : Component {
 		public bool enabled { get; set; } = true;
 		public bool isTrigger;
-		public Rigidbody attachedRigidbody => gameObject.GetComponentInChildren<Rigidbody>() ?? transform.root.GetComponent<Rigidbody>();
 	}
-	public class BoxCollider : Collider {
-		public Vector3 center, size = Vector3.one;
-	}
+	public class BoxCollider : Collider { }
 
 	public struct ContactPoint {
 		public Vector3 point { get; set; }
@@ -57,7 +47,6 @@ namespace UnityEngine {
 	public class Collision {
 		public GameObject gameObject { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform => gameObject.transform;
 		public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
 		public Vector3 relativeVelocity { get; set; }
 	}
@@ -71,9 +60,7 @@ namespace UnityEngine {
 	}
 
 	public struct RaycastHit {
-		public Vector3 point { get; set; }
 		public float distance { get; set; }
-		public Collider collider { get; set; }
 	}
 
 	// No geometry stands here, so a ray hits nothing.
@@ -85,24 +72,15 @@ namespace UnityEngine {
 	}
 
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 
 	public class Material : Object {
 		public Texture mainTexture;
-		public Color color = Color.white;
-		public Material() { }
-		public Material(Material source) {
-			name = source.name;
-			mainTexture = source.mainTexture;
-			color = source.color;
-		}
 	}
 
 	public class Renderer : Component {
 		Material[] mats = { new Material { name = "Default-Material" } };
 		public bool enabled { get; set; } = true;
 		public Material material { get => mats[0]; set => mats[0] = value; }
-		public Material sharedMaterial { get => mats[0]; set => mats[0] = value; }
 		public Material[] materials { get => (Material[])mats.Clone(); set => mats = (Material[])value.Clone(); }
 	}
 	public class MeshRenderer : Renderer { }
@@ -115,7 +93,6 @@ namespace UnityEngine {
 			isPlaying = true;
 			Debug.Log("effect: " + name);
 		}
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class AudioClip : Object {
@@ -125,7 +102,7 @@ namespace UnityEngine {
 	// Plays nothing aloud: the log tells what sounds, and isPlaying what still does.
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
+		public float volume = 1;
 		public bool mute, loop;
 		public bool isPlaying { get; private set; }
 		float end;
@@ -138,10 +115,6 @@ namespace UnityEngine {
 			Say(clip);
 		}
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip oneShot) {
-			if (isActiveAndEnabled)
-				Say(oneShot);
-		}
 		void Say(AudioClip c) {
 			if (!mute && volume > 0)
 				Debug.Log("sound: " + name + (c == null ? "" : "/" + c.name));

@@ -15,12 +15,11 @@ namespace UnityEngine {
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		static readonly List<MonoBehaviour> pending = new List<MonoBehaviour>();
 		static int building, sceneToLoad = -1;
-		public static readonly List<string> Logs = new List<string>(), Errors = new List<string>();
+		public static readonly List<string> Errors = new List<string>();
 		public static Action<string> Output;
 		public static string PrefsFolder = ".";
 
 		public static void RegisterScene(int index, Action build) { scenes[index] = build; }
-		public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
 		public static void RegisterPrefab(string path, Func<GameObject> build) { resources[path] = new Prefab { name = path, build = build }; }
 		public static List<GameObject> Roots() => objects.Where(g => g.transform.parent == null).ToList();
 
@@ -107,7 +106,6 @@ namespace UnityEngine {
 		}
 
 		internal static void Write(string line, bool error) {
-			Logs.Add(line);
 			if (error)
 				Errors.Add(line);
 			Output?.Invoke(line);
@@ -208,10 +206,7 @@ namespace UnityEngine {
 				Input.pressFrame = Time.frameCount;
 			Input.held = true;
 		}
-		public static void Release() {
-			Input.held = false;
-			Input.releaseFrame = Time.frameCount;
-		}
+		public static void Release() { Input.held = false; }
 		public static void Tilt(float x) { Input.acceleration = new Vector3(x, Input.acceleration.y, Input.acceleration.z); }
 		public static void Key(string key) { Input.keyFrames[key] = Time.frameCount; }
 
@@ -226,7 +221,6 @@ namespace UnityEngine {
 			destroyQueue.Clear();
 			pending.Clear();
 			sceneToLoad = -1;
-			Logs.Clear();
 			Errors.Clear();
 			Time.timeScale = 1;
 			Time.time = 0;
@@ -239,7 +233,6 @@ namespace UnityEngine {
 	public static class Time {
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float fixedDeltaTime => 1 / 60f;
 		public static float time { get; internal set; }
 		public static float unscaledTime { get; internal set; }
 		public static int frameCount { get; internal set; }
@@ -250,16 +243,14 @@ namespace UnityEngine {
 
 	public static class Input {
 		internal static bool held;
-		internal static int pressFrame = -1, releaseFrame = -1;
+		internal static int pressFrame = -1;
 		internal static readonly Dictionary<string, int> keyFrames = new Dictionary<string, int>();
 		public static Vector3 acceleration { get; internal set; }
 		public static Vector3 mousePosition { get; internal set; }
 		public static DeviceOrientation deviceOrientation => DeviceOrientation.LandscapeLeft;
 		public static bool GetMouseButton(int button) => held;
 		public static bool GetMouseButtonDown(int button) => held && pressFrame == Time.frameCount;
-		public static bool GetMouseButtonUp(int button) => releaseFrame == Time.frameCount;
 		public static bool GetKeyDown(string key) => keyFrames.TryGetValue(key, out int f) && f == Time.frameCount;
-		public static bool GetKey(string key) => GetKeyDown(key);
 	}
 
 	public static class Screen {
@@ -268,7 +259,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) { Host.Write(message?.ToString(), false); }
-		public static void LogWarning(object message) { Host.Write("warning: " + message, false); }
 		public static void LogError(object message) { Host.Write("error: " + message, true); }
 	}
 
@@ -290,16 +280,9 @@ namespace UnityEngine {
 		static Dictionary<string, string> Values => values ??= System.IO.File.Exists(File)
 			? System.IO.File.ReadAllLines(File).Select(l => l.Split('=', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
 			: new Dictionary<string, string>();
-		static string Get(string key) => Values.TryGetValue(key, out string v) ? v : null;
 
-		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static int GetInt(string key, int defaultValue = 0) => int.TryParse(Get(key), out int v) ? v : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0) => float.TryParse(Get(key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => Get(key) ?? defaultValue;
+		public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out string s) && int.TryParse(s, out int v) ? v : defaultValue;
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
-		public static void SetFloat(string key, float value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
-		public static void SetString(string key, string value) { Values[key] = value.Replace('\n', ' '); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save() {
 			Directory.CreateDirectory(Host.PrefsFolder);
 			System.IO.File.WriteAllLines(File, Values.Select(p => p.Key + "=" + p.Value));

@@ -33,7 +33,6 @@ namespace UnityEngine {
 			Host.Build(() => made = ((Prefab)original).build());
 			return made;
 		}
-		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 
 		public static void DontDestroyOnLoad(Object o) {
 			GameObject go = o as GameObject ?? ((Component)o).gameObject;
@@ -111,7 +110,6 @@ namespace UnityEngine {
 		public bool CompareTag(string t) => tag == t;
 		public static GameObject Find(string name) => Host.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		public static GameObject FindGameObjectWithTag(string tag) => Host.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 
 		// Calls the method on every MonoBehaviour of this object, whatever its access.
 		public void SendMessage(string methodName, object value = null) {
@@ -128,7 +126,6 @@ namespace UnityEngine {
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
@@ -169,14 +166,9 @@ namespace UnityEngine {
 			c.Advance();
 			return c;
 		}
-		public void StopAllCoroutines() { routines.Clear(); }
 
 		public void Invoke(string methodName, float time) { invokes.Add((methodName, Time.time + time, -1)); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add((methodName, Time.time + time, repeatRate)); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public sealed class Coroutine {
@@ -207,8 +199,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
@@ -219,5 +210,4 @@ namespace UnityEngine {
 		public RequireComponent(Type type) { this.type = type; }
 	}
 	public sealed class HideInInspector : Attribute { }
-	public sealed class SerializeField : Attribute { }
 }

@@ -44,7 +44,6 @@ namespace UnityEngine {
 		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 v) => position + rotation * Vector3.Scale(lossyScale, v);
-		public Vector3 TransformDirection(Vector3 v) => rotation * v;
 		public Vector3 InverseTransformPoint(Vector3 v) {
 			Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (v - position);
 			return new Vector3(l.x / s.x, l.y / s.y, l.z / s.z);
@@ -58,6 +57,5 @@ namespace UnityEngine {
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 v) { position += rotation * v; }
 	}
 }
