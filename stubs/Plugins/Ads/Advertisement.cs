@@ -1,12 +1,10 @@
-// Stand-in for Unity Ads: always ready; Show logs the ad and reports it finished at once.
+// Stand-in for Unity Ads: Show logs the ad and reports it finished at once.
 namespace UnityEngine.Advertisements {
 	public enum ShowResult { Failed, Skipped, Finished }
 
 	public class ShowOptions { public System.Action<ShowResult> resultCallback; }
 
 	public static class Advertisement {
-		public static bool IsReady(string placementId) { return true; }
-
 		public static void Show(string placementId, ShowOptions options) {
 			Debug.Log("ad: shown " + placementId);
 			if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);

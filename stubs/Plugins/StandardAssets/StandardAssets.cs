@@ -5,8 +5,6 @@ namespace UnityStandardAssets.Vehicles.Car {
 	public class CarController : MonoBehaviour {
 		public float maxSteerAngle = 25, topSpeed = 20;
 
-		public float CurrentSpeed { get { return GetComponent<Rigidbody>().velocity.magnitude; } }
-
 		// footbrake < 0 brakes, as accel < 0 does; held on, braking reverses.
 		public void Move(float steering, float accel, float footbrake, float handbrake) {
 			Rigidbody rb = GetComponent<Rigidbody>();

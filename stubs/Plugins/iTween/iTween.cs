@@ -4,7 +4,7 @@ using System.Collections;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	public enum EaseType { easeInOutCubic, easeOutCubic, linear }
+	public enum EaseType { easeInOutCubic }
 
 	Hashtable args;
 	bool move;
