@@ -76,7 +76,7 @@ public static class Game {
 		new[] { go }.Concat(Enumerable.Range(0, go.transform.childCount).SelectMany(i => Tree(go.transform.GetChild(i).gameObject)));
 
 	static IEnumerable<GameObject> Named(string name) =>
-		Host.Roots().SelectMany(Tree).Where(g => g.name == name || g.name == name + "(Clone)");
+		Host.Roots().SelectMany(Tree).Where(g => g.name == name);
 
 	// How many objects from the root down are active: an argument object is taken from the active part of the scene first.
 	static int ActiveDepth(GameObject go) {
