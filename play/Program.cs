@@ -63,6 +63,7 @@ public static class Game {
 		case "release": Host.Release(); break;
 		case "tilt": Host.Tilt(Number(a[1])); break;
 		case "key": Host.Key(a[1]); break;
+		case "type": Named(a[1]).First(g => g.activeInHierarchy).GetComponent<UILabel>().text = string.Join(" ", a.Skip(2)); break;
 		case "load": Application.LoadLevel(int.Parse(a[1])); Host.Frame(); Host.Frame(); break;
 		case "show": Show(); break;
 		case "quit": Quit = true; break;
@@ -162,16 +163,22 @@ public static class Game {
 		float alpha = widget ? widget.alpha : panel ? panel.alpha : group ? group.alpha : 1;
 		if (alpha < 1)
 			s.Append(" alpha " + alpha.ToString("0.##", CultureInfo.InvariantCulture));
-		if (go.GetComponent<Rigidbody>() || go.GetComponent<Camera>()) {
+		MyLapandPosition lap = go.GetComponent<MyLapandPosition>();
+		if (go.GetComponent<Rigidbody>() || go.GetComponent<Camera>() || go.GetComponent<UIToWorldSpace>()) {
 			Vector3 p = go.transform.position;
 			s.Append(string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z));
 		}
 		if (arrow)
 			s.Append(" target " + (arrow.target ? arrow.target.name : "none"));
+		if (lap)
+			s.Append(" checkpoint " + lap.Current_CheckPoint + " lap " + lap.Current_Lap);
+		Vector3 r = go.transform.localEulerAngles;
+		if (r != Vector3.zero)
+			s.Append(string.Format(CultureInfo.InvariantCulture, " turned ({0:0.#}, {1:0.#}, {2:0.#})", r.x, r.y, r.z));
 		if (go.GetComponent<Camera>() && go.GetComponent<Camera>().fieldOfView != 60)
 			s.Append(" fov " + go.GetComponent<Camera>().fieldOfView.ToString("0.#", CultureInfo.InvariantCulture));
-		if (go.GetComponent<Renderer>() && !go.GetComponent<Renderer>().enabled)
-			s.Append(" hidden");
+		if (go.GetComponent<Renderer>())
+			s.Append(" material " + go.GetComponent<Renderer>().material.name + (go.GetComponent<Renderer>().enabled ? "" : " hidden"));
 		foreach (AudioSource a in go.GetComponents<AudioSource>().Where(a => a.isPlaying && !a.mute && a.volume > 0))
 			s.Append(" playing " + (a.clip ? a.clip.name : ""));
 		output.AppendLine(s.ToString());

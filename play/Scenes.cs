@@ -91,7 +91,7 @@ public static class Scenes {
 		colors.bodyPart.materials = new[] { Asset<Material>("Body") };
 		colors.textures = new VehicleMaterial[3];
 		for (int i = 0; i < 3; i++)
-			colors.textures[i] = new VehicleMaterial { vehicleNo = i + 1, texture = Asset<Material>("Body" + (i + 1)) };
+			colors.textures[i] = new VehicleMaterial { vehicleNo = i, texture = Asset<Material>("Body" + (i + 1)) };
 		GameObject cam = At(Obj("GarageCamera", null, true, "MainCamera"), 0, 2, -6);
 		cam.transform.localEulerAngles = new Vector3(3, 0, 0);
 		Add<Camera>(cam);
@@ -204,6 +204,9 @@ public static class Scenes {
 			Box(cps[i].gameObject);
 			Add<UpdateUserCheckPoint>(cps[i].gameObject);
 		}
+		GameObject finish = At(Obj("Finish", checkpoints), 0, 5, 0);
+		Box(finish);
+		Add<FinalCheckPoint>(finish);
 		GameObject aiCar = At(Obj("AICar"), 5, 1, 0);
 		Box(aiCar, false);
 		CarAIControl ai = Add<CarAIControl>(aiCar);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Entering this trigger changes no state.
+/// Entering this trigger changes the car's lap, by the rules of its MyLapandPosition.ChangeLap.
 /// </summary>
 public class FinalCheckPoint : MonoBehaviour {
 
@@ -11,6 +11,9 @@ public class FinalCheckPoint : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider col)
 	{
+		MyLapandPosition car = col.transform.root.gameObject.GetComponent<MyLapandPosition>();
+		if (car)
+			car.ChangeLap();
 
 	}
 	

@@ -9,7 +9,7 @@ public class UIToWorldSpace : MonoBehaviour {
 	}
   void Update() {
     // Viewport x and y span 0 to 1 across the screen; z is camera distance.
-    Vector3 vec = Camera.main.WorldToViewportPoint(transform.position);
+    Vector3 vec = Camera.main.WorldToViewportPoint(target.position);
     transform.position =  vec;
   }
 }

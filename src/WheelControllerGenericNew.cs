@@ -338,6 +338,7 @@ public class WheelControllerGenericNew : MonoBehaviour
 		SingeltonBase<SubMenusManager>.Instance.EnableHud();
 		// Integer division, so 7 hits become 3.
 		NumberOfHits = NumberOfHits / 2;
+		addPhysics ();
 	}
 
 	public void Respawn(){

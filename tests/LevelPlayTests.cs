@@ -304,21 +304,21 @@ public class LevelPlayTests {
 		Assert.Equal("2", Hud.playerPosition.text);
 		Play.Run("send 2 OnTriggerEnter Drone\nwait 0.1");
 		Assert.Equal(0, player.Current_CheckPoint);
-		Play.Run("send 1 OnTriggerEnter Drone\nsend 2 OnTriggerEnter Drone\nsend 4 OnTriggerEnter Drone\nsend Drone ChangeLap\nwait 0.1");
+		Play.Run("send 1 OnTriggerEnter Drone\nsend 2 OnTriggerEnter Drone\nsend 4 OnTriggerEnter Drone\nsend Finish OnTriggerEnter Drone\nwait 0.1");
 		Assert.Equal(2, player.Current_CheckPoint);
 		Assert.Equal(0, player.Current_Lap);
 		Assert.Equal("1", Hud.playerPosition.text);
 		Play.Run("send AICar SetTarget 4\nwait 0.1");
 		Assert.Equal(3, ai.Current_CheckPoint);
 		Assert.Equal("2", Hud.playerPosition.text);
-		Play.Run("send 3 OnTriggerEnter Drone\nsend 4 OnTriggerEnter Drone\nsend Drone ChangeLap\nwait 0.1");
+		Play.Run("send 3 OnTriggerEnter Drone\nsend 4 OnTriggerEnter Drone\nsend Finish OnTriggerEnter Drone\nwait 0.1");
 		Assert.Equal(1, player.Current_Lap);
 		Assert.Equal(0, player.Current_CheckPoint);
 		Assert.Equal("1", Hud.playerPosition.text);
 		Play.Run("send AICar SetTarget 1");
 		Host.Frame();
 		Assert.Equal(4, ai.Current_CheckPoint);
-		ai.ChangeLap();
+		Play.Run("send Finish OnTriggerEnter AICar");
 		Assert.Equal(1, ai.Current_Lap);
 	}
 
@@ -410,8 +410,7 @@ public class LevelPlayTests {
 		Assert.NotEqual(first, flag.spriteName);
 		Play.Run("wait 0.4");
 		Assert.Equal(first, flag.spriteName);
-		F("PilotName").GetComponent<UILabel>().text = "Ace pilot";
-		Play.Run("wait 0.1");
+		Play.Run("type PilotName Ace pilot\nwait 0.1");
 		Assert.Equal("131", F("CharactersLeft").GetComponent<UILabel>().text);
 		Assert.Equal("Ace pilot", F("PilotNameShadow").GetComponent<UILabel>().text);
 
@@ -426,9 +425,10 @@ public class LevelPlayTests {
 		Transform arrow = F("Arrow").transform;
 		Assert.True(Vector3.Dot(arrow.forward, (F("Ring1").transform.position - arrow.position).normalized) > 0.999f);
 		Transform marker = F("WorldMarker").transform;
-		Vector3 p = marker.position;
-		Host.Frame();
-		Assert.Equal(Camera.main.WorldToViewportPoint(p), marker.position);
+		Vector3 rising = Drone;
+		Play.Run("wait 0.1");
+		Assert.True(Drone.y > rising.y);
+		Assert.Equal(Camera.main.WorldToViewportPoint(Drone), marker.position);
 		Play.Run("send Canvas buttonpress");
 		Assert.Contains("error: pressed", Host.Errors);
 	}

@@ -58,13 +58,10 @@ public class MenuAndPopupTests {
 
 	[Fact]
 	public void GarageSwipesSpinTheVehicleAndTiltTheCameraWithinLimits() {
-		UserPrefs.currentVehicle = 2;
-		Play.Start(0);
-		UserPrefs.currentVehicle = 0;
-		Assert.Equal("Body2", Child("Vehicle", "Body").GetComponent<MeshRenderer>().materials[0].name);
+		Assert.Contains("  Body material Body1", Play.Start(0, "show"));
 		Transform vehicle = GameObject.Find("Vehicle").transform, cam = GameObject.Find("GarageCamera").transform;
 
-		Play.Run("touch 960 540\nwait 0.1\ntouch 760 540\nwait 0.5");
+		Assert.Contains("Vehicle turned (0, 4", Play.Run("touch 960 540\nwait 0.1\ntouch 760 540\nwait 0.5\nshow"));
 		float spun = vehicle.eulerAngles.y;
 		Assert.InRange(spun, 30, 60);
 		Play.Run("release\nwait 1");
@@ -150,6 +147,9 @@ public class MenuAndPopupTests {
 		Assert.DoesNotContain("LevelCrashMenuNew", screen);
 		Assert.Equal(4, WheelControllerGenericNew.NumberOfHits);
 		Assert.Equal(1, GameObject.Find("HUD").GetComponent<UIPanel>().alpha);
+		float y = GameObject.Find("Drone").transform.position.y;
+		Play.Run("send HUD onPressTurnUp true\nwait 0.5");
+		Assert.True(GameObject.Find("Drone").transform.position.y > y + 1, "flies again");
 
 		Assert.Contains("state CRASHED", Play.Run(Hits(4) + "wait 2\nshow"));
 		Assert.Contains("LevelStart:Episode1:Level5", Play.Run("send LevelCrashMenuNew bttnRetry\nwait 1.1"));
