@@ -156,6 +156,8 @@ public static class Game {
 		UIPanel panel = go.GetComponent<UIPanel>();
 		CanvasGroup group = go.GetComponent<CanvasGroup>();
 		ArrowHandler arrow = go.GetComponent<ArrowHandler>();
+		MyLapandPosition lap = go.GetComponent<MyLapandPosition>();
+		Renderer renderer = go.GetComponent<Renderer>();
 		if (label)
 			s.Append(" \"" + label.text + "\"");
 		if (sprite && sprite.spriteName != null)
@@ -163,7 +165,6 @@ public static class Game {
 		float alpha = widget ? widget.alpha : panel ? panel.alpha : group ? group.alpha : 1;
 		if (alpha < 1)
 			s.Append(" alpha " + alpha.ToString("0.##", CultureInfo.InvariantCulture));
-		MyLapandPosition lap = go.GetComponent<MyLapandPosition>();
 		if (go.GetComponent<Rigidbody>() || go.GetComponent<Camera>() || go.GetComponent<UIToWorldSpace>()) {
 			Vector3 p = go.transform.position;
 			s.Append(string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z));
@@ -177,8 +178,8 @@ public static class Game {
 			s.Append(string.Format(CultureInfo.InvariantCulture, " turned ({0:0.#}, {1:0.#}, {2:0.#})", r.x, r.y, r.z));
 		if (go.GetComponent<Camera>() && go.GetComponent<Camera>().fieldOfView != 60)
 			s.Append(" fov " + go.GetComponent<Camera>().fieldOfView.ToString("0.#", CultureInfo.InvariantCulture));
-		if (go.GetComponent<Renderer>())
-			s.Append(" material " + go.GetComponent<Renderer>().material.name + (go.GetComponent<Renderer>().enabled ? "" : " hidden"));
+		if (renderer)
+			s.Append(" material " + renderer.material.name + (renderer.enabled ? "" : " hidden"));
 		foreach (AudioSource a in go.GetComponents<AudioSource>().Where(a => a.isPlaying && !a.mute && a.volume > 0))
 			s.Append(" playing " + (a.clip ? a.clip.name : ""));
 		output.AppendLine(s.ToString());
