@@ -350,7 +350,7 @@ public class HUDMenuEventListner : MonoBehaviour {
         }
 
         // accelerometerFactor selects steering: 0 wheel, 1 tilt, 2 buttons. With buttons, a held
-        // side moves the steer value 0.025 per step, and it keeps its value after release.
+        // side moves the steer value 0.025 per step, and it goes back to 0 on release.
         if (UserPrefs.accelerometerFactor == 2)
         {
 
@@ -361,6 +361,10 @@ public class HUDMenuEventListner : MonoBehaviour {
             else if (isRight)
             {
                 steerPressedTime += factor;
+            }
+            else
+            {
+                steerPressedTime = 0.0f;
             }
         }
 
@@ -980,8 +984,9 @@ public class HUDMenuEventListner : MonoBehaviour {
                 }
                 foreach (GameObject go in NewControls)
                 {
-                    steeringWheel.gameObject.SetActive(false);
+                    go.SetActive(false);
                 }
+                steeringWheel.gameObject.SetActive(false);
             }
             else if (UserPrefs.accelerometerFactor == 2)
             {

@@ -28,6 +28,7 @@ public class MyLapandPosition : MonoBehaviour {
 		if(!isPlayer){
 			if(CanChangeLap)
 			   {
+				Current_CheckPoint=0;
 				Current_Lap ++ ;	
 			   }
 		}
@@ -55,9 +56,9 @@ public class MyLapandPosition : MonoBehaviour {
 	{
 		if(!isPlayer){
 			// Target names must be integers. When the target wraps to "1" from the last
-			// checkpoint, the car is treated as having reached the total; e.g. with 10
-			// checkpoints, target "1" at checkpoint 9 gives 10.
-			if(MyAi.getTarget().gameObject.name=="1"  && Current_CheckPoint == SingletonRaceManager<RacePositionManager>.Instance.Total_CheckPoints-1)
+			// checkpoint, the car is treated as having reached the total until its lap changes; e.g.
+			// with 10 checkpoints, target "1" at checkpoint 9 gives 10.
+			if(MyAi.getTarget().gameObject.name=="1"  && Current_CheckPoint >= SingletonRaceManager<RacePositionManager>.Instance.Total_CheckPoints-1)
 			{
 				Current_CheckPoint=SingletonRaceManager<RacePositionManager>.Instance.Total_CheckPoints;
 			}

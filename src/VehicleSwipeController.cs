@@ -49,11 +49,12 @@ public class VehicleSwipeController : MonoBehaviour {
   }
   public void DetectSwipe() {
 
-    // Presses count only in the middle 70% of the width and between 2% and 90% of the height.
+    // Drags count only in the middle 70% of the width and between 2% and 90% of the height,
+    // measured from where the finger went down, in the area or not.
     // Leaving this area mid-drag skips the held block and starts the coast-down.
     bool outsideSwipeArea = Input.mousePosition.x<Screen.width*0.15f||Input.mousePosition.x>Screen.width*0.85f||Input.mousePosition.y<Screen.height*0.02f||Input.mousePosition.y>Screen.height*0.9f;
 
-    if (!outsideSwipeArea && Input.GetMouseButtonDown(0)) {
+    if (Input.GetMouseButtonDown(0)) {
       _firstPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 
     }

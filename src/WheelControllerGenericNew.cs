@@ -271,7 +271,7 @@ public class WheelControllerGenericNew : MonoBehaviour
 				UserPrefs.currentEpisode++;
 				UserPrefs.episodeUnlockArray[UserPrefs.currentEpisode - 1] = true;
 				UserPrefs.isNewEpisodeUnlocked = true;
-				UserPrefs.unlockedEpisodeNumber = UserPrefs.currentEpisode + 1;			
+				UserPrefs.unlockedEpisodeNumber = UserPrefs.currentEpisode;			
 			}
 		}
 
@@ -298,10 +298,10 @@ public class WheelControllerGenericNew : MonoBehaviour
 		}
 
 
-		// Under 40 gives 100, 40 up to under 60 gives 70, otherwise 40.
+		// By the seconds left: under 40 gives 40, 40 up to under 60 gives 70, otherwise 100.
 		if(hud.time < 40)
 		{
-			UserPrefs.timeBonus = 100;
+			UserPrefs.timeBonus = 40;
 		}
 		else if(hud.time < 60)
 		{
@@ -309,7 +309,7 @@ public class WheelControllerGenericNew : MonoBehaviour
 		}
 		else
 		{
-			UserPrefs.timeBonus = 40;
+			UserPrefs.timeBonus = 100;
 		}
 		int score = Mathf.CeilToInt ((float)NumberOfHits / (float)NumberOfHitsAllowed * 100f) + Mathf.CeilToInt (hud.time / Constants.timePerLevel [UserPrefs.currentEpisode - 1, UserPrefs.currentLevel - 1] * 100f);
 		UserPrefs.starsAgainstLevel [UserPrefs.currentLevel - 1] = 3;

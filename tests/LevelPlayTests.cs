@@ -139,6 +139,7 @@ public class LevelPlayTests {
 		Assert.True(Drone.y < y - 2);
 		Play.Run("send HUD onPressTurnLeft true\nwait 0.5\nsend HUD onReleaseTurnLeft\nwait 0.1");
 		Assert.Equal(315, F("Drone").transform.eulerAngles.y, 0);
+		Assert.Equal(0, WheelControllerGenericNew.curStatus.turn);
 		Play.Run("send HUD onPressTurnRight true\nwait 0.5\nsend HUD onReleaseTurnRight\nwait 0.1");
 		Assert.True(Mathf.Abs(Mathf.DeltaAngle(F("Drone").transform.eulerAngles.y, 0)) < 2);
 		string screen = Play.Run("send HUD OnBrakePress\nwait 1\nshow");
@@ -162,6 +163,7 @@ public class LevelPlayTests {
 		Flying(5, "tilt -0.15\nwait 0.5", 1);
 		Assert.Null(F("Left"));
 		Assert.Null(F("ArrowPad"));
+		Assert.Null(F("WheelFrame"));
 		Assert.Equal(0, F("Drone").transform.eulerAngles.y, 1);
 		Play.Run("tilt -0.3\nwait 0.5");
 		Assert.True(F("Drone").transform.eulerAngles.y < 320);
@@ -318,8 +320,11 @@ public class LevelPlayTests {
 		Play.Run("send AICar SetTarget 1");
 		Host.Frame();
 		Assert.Equal(4, ai.Current_CheckPoint);
-		Play.Run("send Finish OnTriggerEnter AICar");
+		Play.Run("wait 0.1");
+		Assert.Equal(4, ai.Current_CheckPoint);
+		Play.Run("send Finish OnTriggerEnter AICar\nwait 0.1");
 		Assert.Equal(1, ai.Current_Lap);
+		Assert.Equal(0, ai.Current_CheckPoint);
 	}
 
 	[Fact]

@@ -77,6 +77,9 @@ public class MenuAndPopupTests {
 		Play.Run("touch 960 500\nwait 0.1\ntouch 960 300\nwait 15\nrelease\nwait 0.1");
 		Assert.InRange(cam.eulerAngles.x, 0.4f, 0.6f);
 		Assert.Equal(still, vehicle.eulerAngles.y, 3);
+		// Pressed at the edge and dragged right into the area, it spins right from where it was pressed.
+		Play.Run("touch 100 540\nwait 0.1\ntouch 400 540\nwait 0.5");
+		Assert.InRange(Mathf.DeltaAngle(still, vehicle.eulerAngles.y), -60, -30);
 	}
 
 	[Fact]
@@ -112,6 +115,7 @@ public class MenuAndPopupTests {
 		Assert.DoesNotContain("Home2", screen);
 		Assert.Equal(6, UserPrefs.unlockLevelsArrays[0]);
 		Assert.Equal(3, UserPrefs.starsAgainstLevel[4]);
+		Assert.Equal(100, UserPrefs.timeBonus);
 		Assert.Equal(310, PlayerPrefs.GetInt("totalCoins"));
 
 		Assert.Contains("share: I completed level 5 of episode 1", Play.Run("send LevelComplete bttnTweetPressed"));
