@@ -64,9 +64,9 @@ public class GameplayScript : SingletonGamePlay<GameplayScript>
 
 		if (UserPrefs.currentEpisode == 1) {
 			// currentLevel is 1-based. Episodes other than 1 always use Levels[0].
-			levelData = levelSpawning.Levels [UserPrefs.currentLevel - 1].gameObject.GetComponent<LevelData>();
+			levelData = levelSpawning.Levels [UserPrefs.currentLevel - 1].GetComponent<LevelData>();
 		} else {
-			levelData = levelSpawning.Levels [0].gameObject.GetComponent<LevelData>();
+			levelData = levelSpawning.Levels [0].GetComponent<LevelData>();
 
 		}
 		if(playerCar)

@@ -380,7 +380,7 @@ public class HUDMenuEventListner : MonoBehaviour {
             // does not steer.
             if ((Input.acceleration.x * 2) < -0.4f || (Input.acceleration.x * 2) > 0.4f)
             {
-                steerPressedTime = (Input.acceleration.x * 1.0f);
+                steerPressedTime = Input.acceleration.x;
                 if (steerPressedTime < 0)
                 {
                     isLeft = true;
@@ -532,7 +532,7 @@ public class HUDMenuEventListner : MonoBehaviour {
         if (lightsposition > lights.Length)
             lightsposition = 1;
         lights[lightsposition - 1].SetActive(true);
-        target.GetComponent<EVP.VehicleVisuals>().EnableHeadLights(lightsposition > 1 ? true : false, lightsposition);
+        target.GetComponent<EVP.VehicleVisuals>().EnableHeadLights(lightsposition > 1, lightsposition);
     }
 
 
@@ -752,7 +752,7 @@ public class HUDMenuEventListner : MonoBehaviour {
           
             return false;
         }
-        if (UserPrefs.currentLevel >= 1 && UserPrefs.currentLevel <= 1)
+        if (UserPrefs.currentLevel == 1)
         {
                 switch (n)
             {
@@ -913,11 +913,11 @@ public class HUDMenuEventListner : MonoBehaviour {
         }
         else
         {
-            if (TutorialLabels[currentTutorialLabelNo - 1].gameObject)
+            if (TutorialLabels[currentTutorialLabelNo - 1])
             {
-                TutorialLabels[currentTutorialLabelNo - 1].gameObject.SetActive(false);
+                TutorialLabels[currentTutorialLabelNo - 1].SetActive(false);
             }
-            TutorialLabels[currentTutorialLabelNo].gameObject.SetActive(true);
+            TutorialLabels[currentTutorialLabelNo].SetActive(true);
             currentTutorialLabelNo++;
         }
     }
@@ -941,7 +941,7 @@ public class HUDMenuEventListner : MonoBehaviour {
 
     void ini_Status()
     {
-        org = new Vector3(msgPanel.transform.localPosition.x, msgPanel.transform.localPosition.y, msgPanel.transform.localPosition.z);
+        org = msgPanel.transform.localPosition;
         leftindi = false;
         rightindi = false;
         if (!msgPanel.gameObject.activeSelf)

@@ -13,15 +13,15 @@ public class LevelCompleteMenuLocalize : MonoBehaviour
 	public UILabel totalCash;
 	public UILabel penalties;
 
-	public UnityEngine.GameObject nextBtn;
-	public UnityEngine.GameObject homeBtn1;
-	public UnityEngine.GameObject homebtn2;
-	public UnityEngine.GameObject restartbtn1;
-	public UnityEngine.GameObject restartbtn2;
+	public GameObject nextBtn;
+	public GameObject homeBtn1;
+	public GameObject homebtn2;
+	public GameObject restartbtn1;
+	public GameObject restartbtn2;
 
-	public UnityEngine.GameObject Star1Filled;
-	public UnityEngine.GameObject Star2Filled;
-	public UnityEngine.GameObject Star3Filled;
+	public GameObject Star1Filled;
+	public GameObject Star2Filled;
+	public GameObject Star3Filled;
 	#endregion
 
 	#region Private Data members

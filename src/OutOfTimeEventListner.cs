@@ -8,7 +8,7 @@ using UnityEngine;
 public class OutOfTimeEventListner : MonoBehaviour 
 {
     #region public Data members
-	public UnityEngine.GameObject[] Clocks;
+	public GameObject[] Clocks;
 
 	public	float TimeToChangeClocks;
 	public float ClocksStartDelay;
@@ -128,7 +128,7 @@ public class OutOfTimeEventListner : MonoBehaviour
 			UserPrefs.isAudioDisabled = false;
 		}
 		// Reloads the currently loaded scene.
-		Application.LoadLevel(Application.loadedLevel);; 
+		Application.LoadLevel(Application.loadedLevel);
 	}
 	
 	public void FreeCoins()

@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class PauseMenuEventListner : MonoBehaviour
 {
-    public UnityEngine.GameObject soundBtn;
-    public UnityEngine.GameObject touchControl;
-    public UnityEngine.GameObject steerControl;
-    public UnityEngine.GameObject tiltControl;
+    public GameObject soundBtn;
+    public GameObject touchControl;
+    public GameObject steerControl;
+    public GameObject tiltControl;
 
     // Use this for initialization
     void Start()

@@ -6,7 +6,7 @@ public class ScreenResolutionHandler : MonoBehaviour {
     /// </summary>
     float defaultRatio = 1.3333334f;
     void Awake() {
-        float ratio = ((float)Screen.width / (float)Screen.height);
+        float ratio = (float)Screen.width / Screen.height;
         Vector3 originalScale = transform.localScale;
 
         transform.localScale = new Vector3(ratio / defaultRatio, originalScale.y, originalScale.z); 

@@ -67,7 +67,7 @@ public class SubMenusManager : SingeltonBase<SubMenusManager>
 			break;		
 
 		case (GameManager.GameState.LEVELOUTOFTIME):
-			currentPopup = Instantiate (Resources.Load ("MenusNew/SubMenusNew/LevelOutOfTime")) as GameObject;;
+			currentPopup = Instantiate (Resources.Load ("MenusNew/SubMenusNew/LevelOutOfTime")) as GameObject;
 			break;
 		
 		case (GameManager.GameState.UNLOCKMODES):

@@ -28,11 +28,9 @@ public class UserControlCar : MonoBehaviour {
         steer = Mathf.MoveTowards(steer, 1f, 0.5f);
       }
     } else if (UserPrefs.accelerometerFactor == 1) {
-      if (UserPrefs.accelerometerFactor == 1) {
-        // Tilt within ±0.2 is a dead zone; beyond it steer is 1.5 × tilt, e.g. 0.3 gives 0.45.
-        if (Input.acceleration.x * 2 < (-0.4f) || Input.acceleration.x * 2 > 0.4f) {
-          steer = Input.acceleration.x * 1.5f;
-        }
+      // Tilt within ±0.2 is a dead zone; beyond it steer is 1.5 × tilt, e.g. 0.3 gives 0.45.
+      if (Input.acceleration.x * 2 < -0.4f || Input.acceleration.x * 2 > 0.4f) {
+        steer = Input.acceleration.x * 1.5f;
       }
     }
 

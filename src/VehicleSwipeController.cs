@@ -205,7 +205,7 @@ public class VehicleSwipeController : MonoBehaviour {
     // Subtracting 1.4 per frame means a 90 px swipe coasts about 65 frames, never slower than
     // 10.5°/s. It stops once the value goes negative. Vertical swipes never coast.
     if (rotationTime >= 0) {
-      rotationTime -= (1.4f);
+      rotationTime -= 1.4f;
       if (isLeft && !verticalMov) {
         ObjectToMove.Rotate(Vector3.up, (((turnSpeed / turnSpeedDivider)) + Mathf.Clamp(rotationTime,10f,90))*Time.deltaTime);
       }

@@ -311,7 +311,7 @@ public class WheelControllerGenericNew : MonoBehaviour
 		{
 			UserPrefs.timeBonus = 100;
 		}
-		int score = Mathf.CeilToInt ((float)NumberOfHits / (float)NumberOfHitsAllowed * 100f) + Mathf.CeilToInt (hud.time / Constants.timePerLevel [UserPrefs.currentEpisode - 1, UserPrefs.currentLevel - 1] * 100f);
+		int score = Mathf.CeilToInt ((float)NumberOfHits / NumberOfHitsAllowed * 100f) + Mathf.CeilToInt (hud.time / Constants.timePerLevel [UserPrefs.currentEpisode - 1, UserPrefs.currentLevel - 1] * 100f);
 		UserPrefs.starsAgainstLevel [UserPrefs.currentLevel - 1] = 3;
 		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.LEVELSUCCESSSOUND, GameManager.GameState.LEVELCOMPLETE);
 		UserPrefs.Save ();
