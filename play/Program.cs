@@ -1,4 +1,4 @@
-// The start: builds the scenes, then runs the commands of JOBS.md read from standard input.
+// The start: builds the scenes, then runs the commands read from standard input (see README).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -217,7 +217,7 @@ public static class Scenes {
 		race.Total_CheckPoints = 4;
 		race.cars = new[] { droneLap, aiLap };
 
-		// The car and its camera (job 19), parked aside; the zone that shows objects for "Player2".
+		// The car and its camera, parked aside; the zone that shows objects for "Player2".
 		GameObject car = At(Obj("Car"), 30, 0, 0);
 		Add<Rigidbody>(car);
 		Add<CarController>(car);

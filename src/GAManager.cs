@@ -3,18 +3,18 @@ using GameAnalyticsSDK;
 
 public class GAManager : SingeltonBase<GAManager>
 {
-	public void LogProgressionEvent (GAProgressionStatus status, string s1, string s2, string s3)
+	public void LogProgressionEvent (GAProgressionStatus status, string progression01, string progression02, string progression03)
 	{
-		GameAnalytics.NewProgressionEvent (status, s1, s2, s3);
+		GameAnalytics.NewProgressionEvent (status, progression01, progression02, progression03);
 	}
 
-	public void LogProgressionEvent (GAProgressionStatus status, string s1, string s2, string s3, int score)
+	public void LogProgressionEvent (GAProgressionStatus status, string progression01, string progression02, string progression03, int score)
 	{
-		GameAnalytics.NewProgressionEvent (status, s1, s2, s3, score);
+		GameAnalytics.NewProgressionEvent (status, progression01, progression02, progression03, score);
 	}
 
-	public void LogDesignEvent (string s)
+	public void LogDesignEvent (string eventName)
 	{
-		GameAnalytics.NewDesignEvent (s);
+		GameAnalytics.NewDesignEvent (eventName);
 	}
 }

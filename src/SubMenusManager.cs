@@ -205,17 +205,17 @@ public class SubMenusManager : SingeltonBase<SubMenusManager>
 	/// The HUD object must carry both a UIPanel and a HUDMenuEventListner; hudScript stays null
 	/// otherwise.
 	/// </summary>
-	public void SetHud (GameObject temp)
+	public void SetHud (GameObject hudObject)
 	{
-		hud = temp;
+		hud = hudObject;
 		
 		hudPanel = hud.GetComponent<UIPanel> ();
 		hudScript = hud.GetComponent<HUDMenuEventListner> ();
 	}
 	
-	public void SetCanvas (GameObject temp)
+	public void SetCanvas (GameObject canvas)
 	{
-		canvasPanel = temp.GetComponent<CanvasGroup> ();
+		canvasPanel = canvas.GetComponent<CanvasGroup> ();
 	}
 	
 	public void DestroyHud ()

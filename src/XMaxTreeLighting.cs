@@ -3,7 +3,7 @@ using UnityEngine;
 public class XMaxTreeLighting : MonoBehaviour {
   public Texture greenTextureOff;
   public Texture greenTextureOn;
-  private float textureId;
+  private float elapsedTime;
   // Use this for initialization
   void Start() {
    
@@ -12,15 +12,15 @@ public class XMaxTreeLighting : MonoBehaviour {
 
   // Update is called once per frame
   void Update() {
-    // textureId accumulates seconds, so the texture swaps every whole second: off on even seconds,
+    // elapsedTime accumulates seconds, so the texture swaps every whole second: off on even seconds,
     // on on odd ones.
-    if(((int)textureId)%2==0){
+    if(((int)elapsedTime)%2==0){
       gameObject.GetComponent<Renderer>().material.mainTexture = greenTextureOff;
     }
     else{
       gameObject.GetComponent<Renderer>().material.mainTexture = greenTextureOn;
     }
-  textureId+= Time.deltaTime;
+  elapsedTime+= Time.deltaTime;
 
   }
 }

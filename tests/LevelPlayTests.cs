@@ -2,7 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Level play (jobs 5-12, 17-21) through the gameplay scene, loaded from the menus for a chosen level.
+// Level play (start, tutorials, controls, timer, rings, hurdles, respawn, race, car, HUD extras) through the
+// gameplay scene, loaded from the menus for a chosen level.
 public class LevelPlayTests {
 	static GameObject F(string name) => GameObject.Find(name);
 	static Vector3 Drone => F("Drone").transform.position;

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-4 (menus, garage, progress) and 13-16 (the gameplay popups).
+// Menus, garage, progress and the gameplay popups.
 public class MenuAndPopupTests {
 	static GameObject Child(string parent, string child) => GameObject.Find(parent).transform.Find(child).gameObject;
 
