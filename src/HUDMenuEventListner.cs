@@ -633,14 +633,14 @@ public class HUDMenuEventListner : MonoBehaviour {
         if (LeftButtonTutorialActive)
         {
             TurnOffButtonTutorial(4);
-            StartCoroutine(remove_tutorial(3));
+            StartCoroutine(show_next_tutorial(3));
         }
         isLeft = true;
     }
     /// <summary>
     /// One-second delay before showing the next hint so the current press finishes first.
     /// </summary>
-    IEnumerator remove_tutorial(int n)
+    IEnumerator show_next_tutorial(int n)
     {
         yield return new WaitForSeconds(1);
         TurnOnButtonTutorial(n);
@@ -713,7 +713,7 @@ public class HUDMenuEventListner : MonoBehaviour {
         if (RightButtonTutorialActive)
         {
             TurnOffButtonTutorial(3);
-            StartCoroutine(remove_tutorial(5));
+            StartCoroutine(show_next_tutorial(5));
         }
 
     }
